@@ -74,8 +74,7 @@ namespace TTS_Maestro.Models {
                         Synth.SpeakAsyncCancelAll();
                     }
 
-                    Synth.SpeakAsync(toPronounce);
-                    toPronounce = "";
+                    Synth.SpeakAsync(Interlocked.Exchange(ref toPronounce, ""));
                 }
                 else {
                     processing = false;
