@@ -261,12 +261,10 @@ namespace TTS_Maestro.Models {
                 Letter.Append(lastChar);
                 if (Regex.IsMatch(Letter.ToString(), @"[A-Z]")) {
                     if (Synth.Voice.Name == "Lana" || Synth.Voice.Name == "Microsoft Matej") {
-                        StringBuilder TmpLetter = PronounceCapitalLetter(Letter, "Veliko");
-                        TextToSpeech(TmpLetter);
+                        TextToSpeech(PronounceCapitalLetter(Letter, "Veliko"));
                     }
                     else {
-                        StringBuilder TmpLetter = PronounceCapitalLetter(Letter, "Capital");
-                        TextToSpeech(TmpLetter);
+                        TextToSpeech(PronounceCapitalLetter(Letter, "Capital"));
                     }
                 }
                 else if (lastChar != "," && lastChar != "." ) {
