@@ -55,7 +55,7 @@ namespace TTS_Maestro.Commands {
 		/// </para>
 		/// </summary>
 		public void Execute(object parameter) {
-			MainViewModel.selectedText = (((TextBox)parameter).SelectedText == "") ? string.Empty : ((TextBox)parameter).SelectedText;
+			MainViewModel.selectedText = ((TextBox)parameter).SelectedText;
 		}
 	}
 }
